@@ -318,6 +318,7 @@ namespace AlbumManager
             {
                 //提升当前HttpContext的权限
                 SPSecurity.RunWithElevatedPrivileges(runWithElevated);
+                if (IsError) return; //图片库未找到
 
                 // Resource URLs, folders and the script are kept in ViewState, so on postback they
                 // are not rebuilt here; a folder change rebuilds the script through the drop-down

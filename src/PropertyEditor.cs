@@ -202,13 +202,13 @@ namespace AlbumManager
                 lblMsg.Text = "\uF798恁寁厙桴﹝";
                 return false;
             }
-            art.WebID = webid;
 
             string docid = ddlDocument.SelectedValue;
             if (string.IsNullOrEmpty(docid)) {
                 lblMsg.Text = "\uF798恁寁芞\uF6BC踱﹝";
                 return false;
             }
+            art.WebID = webid;
             art.PictureDocID = docid;
             art.AllowRandom = chkAllowRandom.Checked;
             art.AutoPlay = chkAutoPlay.Checked;
@@ -261,9 +261,8 @@ namespace AlbumManager
         private int SafeInt(string s, int defaultValue)
         {
             // Converts the text box value to an integer for the delay and picture size settings.
-            int r = defaultValue;
-            int.TryParse(s, out r);
-            return r;
+            int r;
+            return int.TryParse(s, out r) ? r : defaultValue;
         }
     }
 }
