@@ -88,7 +88,7 @@ namespace Microsoft.SharePoint
 
         public Guid ID { get; private set; }
         public string Title { get; private set; }
-        public SPBaseType BaseType { get; private set; }
+        internal SPBaseType BaseType { get; private set; }
         public SPWeb ParentWeb { get; internal set; }
     }
 
