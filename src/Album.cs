@@ -22,6 +22,8 @@ namespace AlbumManager
         private string _customalCss = ""; //自定义样式
         private bool _isError = false; //是否有错误
 
+        private SPSite _site = null; //提升权限后打开的站点集
+        private SPWeb _web = null; //图片库所在站点
         private SPPictureLibrary _library = null;
 
         private Literal lblMsg;
@@ -274,19 +276,19 @@ namespace AlbumManager
             SPSecurity.CodeToRunElevated runWithElevated = new SPSecurity.CodeToRunElevated(() =>
             {
                 //当前站点集
-                SPSite site = SPControl.GetContextSite(Context);
+                // Opened again here, so it carries the elevated token and not the user's.
+                _site = new SPSite(SPControl.GetContextSite(Context).ID);
                 //当前站点
                 Guid webid = new Guid(this.WebID);
-                using (SPWeb web = site.OpenWeb(webid))
-                {
-                    WebURL = web.Url;
+                // The site and web stay open while the library is used, and are disposed in OnUnload.
+                _web = _site.OpenWeb(webid);
+                WebURL = _web.Url;
 
-                    //图片库
-                    Guid docid = new Guid(this.PictureDocID);
-                    // The cast yields null when the list is not a picture library, which ShowError
-                    // then reports.
-                    _library = web.Lists[docid] as SPPictureLibrary;
-                }
+                //图片库
+                Guid docid = new Guid(this.PictureDocID);
+                // The cast yields null when the list is not a picture library, which ShowError
+                // then reports.
+                _library = _web.Lists[docid] as SPPictureLibrary;
 
                 if (_library == null)
                 {
@@ -337,6 +339,17 @@ namespace AlbumManager
             {
                 ShowError(c.Message);
             }
+        }
+
+        /// <summary>
+        /// 页面卸载
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnUnload(EventArgs e)
+        {
+            if (_web != null) _web.Dispose();
+            if (_site != null) _site.Dispose();
+            base.OnUnload(e);
         }
 
         /// <summary>

@@ -87,9 +87,10 @@ namespace AlbumManager
 
                 SPSite site = SPControl.GetContextSite(this.Context);
                 // Every web in the site collection is listed, and the web ID becomes the stored
-                // value.
+                // value. AllWebs opens each web, so each is disposed once read.
                 foreach (SPWeb web in site.AllWebs)
-                    ddlWeb.Items.Add(new ListItem(web.Title, web.ID.ToString()));
+                    using (web)
+                        ddlWeb.Items.Add(new ListItem(web.Title, web.ID.ToString()));
             }
             catch (Exception e) {
                 lblMsg.Text = e.Message;

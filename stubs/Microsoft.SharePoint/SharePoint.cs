@@ -11,10 +11,25 @@ namespace Microsoft.SharePoint
 {
     public enum SPBaseType { GenericList, DocumentLibrary }
 
-    public class SPSite
+    public class SPSite : IDisposable
     {
-        public SPSite(params SPWeb[] webs) { AllWebs = webs.ToList(); }
+        private static readonly Dictionary<Guid, SPSite> Collections = new Dictionary<Guid, SPSite>();
 
+        public SPSite(params SPWeb[] webs)
+        {
+            ID = Guid.NewGuid();
+            AllWebs = webs.ToList();
+            Collections[ID] = this;
+        }
+
+        /// <summary>Opens the site collection with that ID again (on a server, with the token of the code that runs).</summary>
+        public SPSite(Guid id)
+        {
+            ID = id;
+            AllWebs = Collections[id].AllWebs;
+        }
+
+        public Guid ID { get; private set; }
         public List<SPWeb> AllWebs { get; private set; }
 
         public SPWeb OpenWeb(Guid id)
@@ -23,6 +38,8 @@ namespace Microsoft.SharePoint
             if (web == null) throw new ArgumentException("No web with ID " + id + ".");
             return web;
         }
+
+        public void Dispose() { }
     }
 
     public class SPWeb : IDisposable
