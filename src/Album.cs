@@ -19,7 +19,7 @@ namespace AlbumManager
         private int _delay = 3; //图片显示时间（秒)
         private int _picWidth = 200; //图片显示宽度
         private int _picHeight = 200; //图片显示高度
-        private string _customalCss = ""; //自定义样式
+        private string _customCss = ""; //自定义样式
         private bool _isError = false; //是否有错误
 
         private SPSite _site = null; //提升权限后打开的站点集
@@ -99,8 +99,8 @@ namespace AlbumManager
         [Personalizable]
         public string CustomCss
         {
-            get { return _customalCss; }
-            set { _customalCss = value; }
+            get { return _customCss; }
+            set { _customCss = value; }
         } 
         #endregion
 
@@ -256,7 +256,7 @@ namespace AlbumManager
             EnsureChildControls();//确保控件已随WebPart加载
             
             //子目录改变
-            ddlFolder.SelectedIndexChanged += (h, g) => {
+            ddlFolder.SelectedIndexChanged += (sender, args) => {
                 this.PictureLibraryFolder = ddlFolder.SelectedValue;
                 this.BindPictureList();
             };
@@ -335,9 +335,9 @@ namespace AlbumManager
                 if (!this.Page.ClientScript.IsClientScriptBlockRegistered("album_js"))
                     this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "album_js", "<script type=\"text/javascript\" src=\"" + this.JSUrl + "\"></script>");
             }
-            catch (Exception c)
+            catch (Exception ex)
             {
-                ShowError(c.Message);
+                ShowError(ex.Message);
             }
         }
 
@@ -360,14 +360,13 @@ namespace AlbumManager
         {
             List<EditorPart> eparts = new List<EditorPart>();
 
-            PropertyEditor pie = new PropertyEditor();
+            PropertyEditor editor = new PropertyEditor();
             // The editor ID is derived from the part ID so each part instance gets a distinct
             // editor.
-            pie.ID = this.ID + "__PropertyEditor";
-            eparts.Add(pie);
+            editor.ID = this.ID + "__PropertyEditor";
+            eparts.Add(editor);
 
-            EditorPartCollection col = new EditorPartCollection(eparts);
-            return col;
+            return new EditorPartCollection(eparts);
         } 
         #endregion
 
