@@ -46,10 +46,10 @@ namespace AlbumManager
             ddlWeb = new DropDownList() { AutoPostBack = true };
             // With AutoPostBack on the site list, each change posts back and reloads the library
             // list for the newly chosen site.
-            ddlWeb.SelectedIndexChanged += (e, g) => { BindDocumentList(); }; //每改变父站点索引时，重新绑定文档列表
+            ddlWeb.SelectedIndexChanged += (sender, args) => { BindDocumentList(); }; //每改变父站点索引时，重新绑定文档列表
             this.Controls.Add(ddlWeb);
 
-            ddlDocument = new DropDownList() { };
+            ddlDocument = new DropDownList();
             this.Controls.Add(ddlDocument);
 
             chkAllowRandom = new CheckBox() { Checked = true, Text = "岆瘁埰勍畦溫虴彆" };
@@ -191,8 +191,8 @@ namespace AlbumManager
         public override bool ApplyChanges()
         {
             // Returning false keeps the editor open and nothing is saved.
-            Album art = this.WebPartToEdit as Album;
-            if (art == null) return false;
+            Album album = this.WebPartToEdit as Album;
+            if (album == null) return false;
 
             EnsureChildControls();
 
@@ -209,16 +209,16 @@ namespace AlbumManager
                 lblMsg.Text = "\uF798恁寁芞\uF6BC踱﹝";
                 return false;
             }
-            art.WebID = webid;
-            art.PictureDocID = docid;
-            art.AllowRandom = chkAllowRandom.Checked;
-            art.AutoPlay = chkAutoPlay.Checked;
+            album.WebID = webid;
+            album.PictureDocID = docid;
+            album.AllowRandom = chkAllowRandom.Checked;
+            album.AutoPlay = chkAutoPlay.Checked;
             // Delay of zero or less is never written to the script, so the player keeps its own
             // default interval.
-            art.Delay = SafeInt(txtDelay.Text, 0);
-            art.PictureWidth = SafeInt(txtPictureWidth.Text, 200);
-            art.PictureHeight = SafeInt(txtPictureHeight.Text, 200);
-            art.CustomCss = txtCss.Text;
+            album.Delay = SafeInt(txtDelay.Text, 0);
+            album.PictureWidth = SafeInt(txtPictureWidth.Text, 200);
+            album.PictureHeight = SafeInt(txtPictureHeight.Text, 200);
+            album.CustomCss = txtCss.Text;
 
             return true;
         }
@@ -227,15 +227,15 @@ namespace AlbumManager
         /// </summary>
         public override void SyncChanges()
         {
-            Album art = this.WebPartToEdit as Album;
-            if (art == null) return;
+            Album album = this.WebPartToEdit as Album;
+            if (album == null) return;
 
             EnsureChildControls(); //确保子控件存在
 
             // The site list is rebuilt before selecting, so the stored WebID is matched only if
             // that site still exists in the collection.
             BindWebList();
-            ListItem liw = ddlWeb.Items.FindByValue(art.WebID);
+            ListItem liw = ddlWeb.Items.FindByValue(album.WebID);
             if (liw != null) liw.Selected = true;
 
             // Libraries are bound after the site selection is restored, since BindDocumentList
@@ -243,15 +243,15 @@ namespace AlbumManager
             BindDocumentList();
             // If the saved library is gone, FindByValue returns null and the placeholder item with
             // an empty value stays selected.
-            ListItem lid = ddlDocument.Items.FindByValue(art.PictureDocID);
+            ListItem lid = ddlDocument.Items.FindByValue(album.PictureDocID);
             if (lid != null) lid.Selected = true;
 
-            chkAllowRandom.Checked = art.AllowRandom;
-            chkAutoPlay.Checked = art.AutoPlay;
-            txtDelay.Text = art.Delay.ToString();
-            txtPictureWidth.Text = art.PictureWidth.ToString();
-            txtPictureHeight.Text = art.PictureHeight.ToString();
-            txtCss.Text = art.CustomCss;
+            chkAllowRandom.Checked = album.AllowRandom;
+            chkAutoPlay.Checked = album.AutoPlay;
+            txtDelay.Text = album.Delay.ToString();
+            txtPictureWidth.Text = album.PictureWidth.ToString();
+            txtPictureHeight.Text = album.PictureHeight.ToString();
+            txtCss.Text = album.CustomCss;
         }
         /// <summary>
         /// 字符转换为整数
